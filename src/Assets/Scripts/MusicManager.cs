@@ -39,6 +39,7 @@ public class MusicManager : MonoBehaviour {
 	}
 
 	public void Play () {		
+		GetComponent<AudioSource> ().Play ();
 	}
 
 	void Update () {
