@@ -81,7 +81,7 @@ public class GameTests {
 		player.jumpDuration = 1.5f;
 		Assert.Contains ("player 0.25 -0.25", Host.Play ("land right down"));
 		player.speed = 1.0f;
-		Assert.Contains ("player -0.48 -0.25", Host.Play ("left space"));
+		Assert.Contains ("player -0.48 0.48", Host.Play ("left up space"));
 		Assert.True (player.jumpnoise.isPlaying && body.GetChild (0).localPosition.y > 1.0f && !player.thudnoise.isPlaying);
 		Rigidbody plane = Host.plane.GetComponent<Rigidbody> ();
 		float force = plane.force.y;
@@ -89,7 +89,7 @@ public class GameTests {
 		Assert.True (player.thudnoise.isPlaying && body.GetChild (1).GetComponent<ParticleSystem> ().isPlaying);
 		Assert.Equal (force - 50.0f - 200.0f, plane.force.y, 3);
 		Host.Play ("fall");
-		Assert.Contains ("player -0.48 -0.25", Host.Play ("right"));
+		Assert.Contains ("player -0.48 0.48", Host.Play ("right"));
 	}
 
 	[Fact]
