@@ -20,7 +20,7 @@ public class CubeSpawn : MonoBehaviour {
 	
 			// Update is called once per frame
 			void Update () {
-		if (((StillHaveCubes)(cubecount)).cubeCount == 0.0f && Time.timeSinceLevelLoad > 1.0f) {
+		if (cubecount.cubeCount == 0.0f && Time.timeSinceLevelLoad > 1.0f) {
 			gameOver = true;
 		}
 		if(gameOver)
@@ -28,7 +28,7 @@ public class CubeSpawn : MonoBehaviour {
 
 				gameTime += Time.deltaTime;
 		
-		float sinAngle = 1.0f - Vector3.Dot (((StillHaveCubes)(cubecount)).transform.up.normalized, Vector3.up);
+		float sinAngle = 1.0f - Vector3.Dot (cubecount.transform.up.normalized, Vector3.up);
 		timeUntilNextCube -= Time.deltaTime;
 				if (timeUntilNextCube < 0.0f) {
 			if (Random.value > Mathf.Sqrt(sinAngle))

@@ -22,9 +22,9 @@ public class Player : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		rbPlane = transform.parent.gameObject.GetComponent<Rigidbody> () as Rigidbody;
+		rbPlane = transform.parent.gameObject.GetComponent<Rigidbody> ();
 		cylinder = transform.GetChild(0);
-		splash = (ParticleSystem)transform.GetChild(1).GetComponent<ParticleSystem> ();
+		splash = transform.GetChild(1).GetComponent<ParticleSystem> ();
 		gameOver = (CubeSpawn)GameObject.FindObjectOfType (typeof(CubeSpawn));
 		
 	}
