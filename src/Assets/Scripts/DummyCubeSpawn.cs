@@ -26,7 +26,7 @@ public class DummyCubeSpawn : MonoBehaviour {
 		
 		if (timeUntilNextCube < 0.0f) {
 			SpawnACube ();
-			timeUntilNextCube = 5.0f - .5f + Random.value;
+			timeUntilNextCube = 4.5f + Random.value;
 		}
 		
 		}
