@@ -7,14 +7,14 @@ public class GameOver : MonoBehaviour {
 	private Text label;
 	private bool bShown;
 
-	private CubeSpawn global;
+	private CubeSpawn cubeSpawn;
 
 	// Use this for initialization
 	void Start () {
 
 		label = transform.Find("YouSurvived").GetComponent<Text>();
 
-		global = (CubeSpawn)GameObject.FindObjectOfType (typeof(CubeSpawn));
+		cubeSpawn = (CubeSpawn)GameObject.FindObjectOfType (typeof(CubeSpawn));
 
 		foreach (Transform child in transform) {
 			child.GetComponent<Text>().enabled = false;
@@ -26,13 +26,13 @@ public class GameOver : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (global.IsGameOver() && !bShown) {
+		if (cubeSpawn.IsGameOver() && !bShown) {
 
 			foreach (Transform child in transform) {
 				child.GetComponent<Text>().enabled = true;
 			}
 
-			TimeSpan interval = TimeSpan.FromSeconds(global.GameTime());
+			TimeSpan interval = TimeSpan.FromSeconds(cubeSpawn.GameTime());
 			string label_interval = String.Format("{0:0}:{1:00}.{2:0}", interval.Minutes,interval.Seconds,interval.Milliseconds/100);
 			int num_cubes = GameObject.FindGameObjectsWithTag("Cube").Length;
 

@@ -15,7 +15,7 @@ public class Player : MonoBehaviour {
 	private Transform cylinder;
 	private ParticleSystem splash;
 	
-	private CubeSpawn gameOver;
+	private CubeSpawn cubeSpawn;
 	
 	private float jumpTime = 0.0f;
 	
@@ -25,13 +25,13 @@ public class Player : MonoBehaviour {
 		rbPlane = transform.parent.gameObject.GetComponent<Rigidbody> ();
 		cylinder = transform.GetChild(0);
 		splash = transform.GetChild(1).GetComponent<ParticleSystem> ();
-		gameOver = (CubeSpawn)GameObject.FindObjectOfType (typeof(CubeSpawn));
+		cubeSpawn = (CubeSpawn)GameObject.FindObjectOfType (typeof(CubeSpawn));
 		
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (gameOver.IsGameOver ())
+		if (cubeSpawn.IsGameOver ())
 			return;
 		
 		
