@@ -7,12 +7,12 @@ public class CubeSpawn : MonoBehaviour {
 	private float timeUntilNextCube;
 	private float timeUntil_difficulty = 0.1f;
 	public float difficulty = 0.015f;
-	private StillHaveCubes cubecount;
+	private StillHaveCubes stillHaveCubes;
 
 		// Use this for initialization
 		void Start () {
 				gameOver = false;
-				cubecount = (StillHaveCubes)GameObject.FindObjectOfType (typeof(StillHaveCubes));
+				stillHaveCubes = (StillHaveCubes)GameObject.FindObjectOfType (typeof(StillHaveCubes));
 				gameTime = 0.0f;
 				SpawnACube ();
 				timeUntilNextCube = 5.0f;
@@ -20,7 +20,7 @@ public class CubeSpawn : MonoBehaviour {
 	
 			// Update is called once per frame
 			void Update () {
-		if (cubecount.cubeCount == 0.0f && Time.timeSinceLevelLoad > 1.0f) {
+		if (stillHaveCubes.cubeCount == 0.0f && Time.timeSinceLevelLoad > 1.0f) {
 			gameOver = true;
 		}
 		if(gameOver)
@@ -28,7 +28,7 @@ public class CubeSpawn : MonoBehaviour {
 
 				gameTime += Time.deltaTime;
 		
-		float sinAngle = 1.0f - Vector3.Dot (cubecount.transform.up.normalized, Vector3.up);
+		float sinAngle = 1.0f - Vector3.Dot (stillHaveCubes.transform.up.normalized, Vector3.up);
 		timeUntilNextCube -= Time.deltaTime;
 				if (timeUntilNextCube < 0.0f) {
 			if (Random.value > Mathf.Sqrt(sinAngle))

@@ -7,12 +7,12 @@ public class CubeSpawnTwo : MonoBehaviour {
 	private float timeUntilNextCube;
 	private float timeUntil_difficulty = 0.1f;
 	public float difficulty = 0.015f;
-	private StillHaveCubes cubecount;
+	private StillHaveCubes stillHaveCubes;
 
 		// Use this for initialization
 		void Start () {
 				gameOver = false;
-				cubecount = (StillHaveCubes)GameObject.FindObjectOfType (typeof(StillHaveCubes));
+				stillHaveCubes = (StillHaveCubes)GameObject.FindObjectOfType (typeof(StillHaveCubes));
 				gameTime = 0.0f;
 				SpawnACube ();
 				timeUntilNextCube = 5.0f;
